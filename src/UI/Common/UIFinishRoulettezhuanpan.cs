@@ -1,0 +1,32 @@
+using FairyGUI;
+using UnityEngine;
+
+namespace UI.Common
+{
+    /// <summary>
+    /// Animated component driven by transition t0.
+    /// </summary>
+    public class UIFinishRoulettezhuanpan : GComponent
+    {
+        public Transition t0;
+
+        /// <summary>
+        /// Must match the package item registered for this class.
+        /// </summary>
+        public const string URL = "ui://2n4kzh09i5a4cu";
+
+        public static UIFinishRoulettezhuanpan CreateInstance()
+        {
+            // Throws if "FinishRoulettezhuanpan" is not registered to this class.
+            return (UIFinishRoulettezhuanpan)UIPackage.CreateObject("Common", "FinishRoulettezhuanpan");
+        }
+
+        public override void ConstructFromXML(FairyGUI.Utils.XML xml)
+        {
+            base.ConstructFromXML(xml);
+
+            // Null if the transition is renamed. Callers playing it must allow for that.
+            t0 = GetTransition("t0");
+        }
+    }
+}
