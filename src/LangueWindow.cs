@@ -19,6 +19,7 @@ public class LangueWindow : WindowExtend
 
     public override void Dispose()
     {
+        DisposeControl();
         _langueModel = null;
 
         _uiPanel = null;
@@ -37,6 +38,7 @@ public class LangueWindow : WindowExtend
         _lstLangueCode = new List<string>() { "en_US", "zh_TW", "zh_CN", "pt", "ru", "ja", "es", "ko", "id", "de", "ms", "th", "vi" , "ar" };
 
         InitView();
+        InitControl();
     }
 
     private void InitView()

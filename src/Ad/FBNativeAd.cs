@@ -57,6 +57,7 @@ namespace Ad
 				_nativeAd = null;
 				_nativeWrapper.Dispose();
 			}
+            _nativeWrapper = unit;
             _nativeAd = unit != null ? unit.Cvt2Native<NativeAd>() : null;
             UnityEngine.Debug.Log("NativeAd nativeAd = FBNativeAdUnit.PopAvaiable(unit);");
             if (_nativeAd != null)
