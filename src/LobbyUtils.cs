@@ -9,6 +9,8 @@ public static class LobbyUtils
 {
     public const string LOBBY_SCENE = "Lobby";
 
+    private const int SCREEN_SORTING_ORDER = -1;
+
     /// <summary>
     /// Sets each mode's pass count from the stage records: the highest stage recorded.
     /// </summary>
@@ -73,8 +75,19 @@ public static class LobbyUtils
 
     public static void OpenLobby()
     {
-        WindowManager.CloseAllWindow();
-        WindowManager.Open(WindowId.LOBBY, null);
+        OpenScreen(WindowId.LOBBY);
+    }
+
+    /// <summary>
+    /// The lobby, mode and stage screens replace each other and lie under the dialogs, which stay
+    /// open: a prompt opened just before the lobby scene loads stays over the lobby.
+    /// </summary>
+    private static void OpenScreen(WindowId windowId, params object[] args)
+    {
+        WindowManager.Close(WindowId.LOBBY);
+        WindowManager.Close(WindowId.GAME_MODE);
+        WindowManager.Close(WindowId.GAME_STAGE);
+        WindowManager.Open(windowId, null, args).sortingOrder = SCREEN_SORTING_ORDER;
     }
 
     /// <summary>
@@ -87,8 +100,7 @@ public static class LobbyUtils
 
     public static void OpenGameMode(GameName name, GameMode mode = GameMode.DEF)
     {
-        WindowManager.CloseAllWindow();
-        WindowManager.Open(WindowId.GAME_MODE, null, name, mode == GameMode.DEF ? LobbyModel.inst.GetLastMode(name) : mode);
+        OpenScreen(WindowId.GAME_MODE, name, mode == GameMode.DEF ? LobbyModel.inst.GetLastMode(name) : mode);
     }
 
     /// <summary>
@@ -96,8 +108,7 @@ public static class LobbyUtils
     /// </summary>
     public static void OpenGameStage(GameMode mode, GameName name = GameName.DEF)
     {
-        WindowManager.CloseAllWindow();
-        WindowManager.Open(WindowId.GAME_STAGE, null, name == GameName.DEF ? GameSltInfo.name : name, mode == GameMode.DEF ? GameSltInfo.mode : mode);
+        OpenScreen(WindowId.GAME_STAGE, name == GameName.DEF ? GameSltInfo.name : name, mode == GameMode.DEF ? GameSltInfo.mode : mode);
     }
 
     /// <summary>
