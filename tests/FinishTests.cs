@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using Ad;
+using Firebase.Analytics;
 using UI.Common;
 using UnityEngine;
 using Xunit;
@@ -30,20 +32,35 @@ public class FinishTests
         AdTrap.inst.ResetCount(AD_TRAP_TYPE.FIRST_PASS_FINISH);
     }
 
+    private static int NativeAdsShown()
+    {
+        return FirebaseAnalytics.loggedEvents.Count(e => e.Key == "ad_impression" && e.Value.Any(p => p.Value as string == "admob_native" || p.Value as string == "fb_native"));
+    }
+
     [Fact]
     public void FinishViewShowsVideoWhenTrappedAdWhileStagesRemainLevelAndTheme()
     {
         NewPlayer();
         ADTrader.inst.Load("scn_video_settle");
+        ADTrader.inst.Load("scn_native_settle");
         EngineLoop.Run(0.1f);
-        UIFinishContentFrame frame = OpenFinish(GameName.SUDOKU, GameMode.NORMAL, 3);
+        int adsShown = NativeAdsShown();
+        UIFinishContentFrame frame = OpenFinish(GameName.SUDOKU, GameMode.NORMAL, 20);
         Assert.Equal(0, frame.frmBottom.ctrlState.selectedIndex);
+        Assert.Equal(adsShown, NativeAdsShown());       // no stage left: no ad
         Assert.Equal("Lv.1", frame.frmLevel.txtLevel.text);
         Assert.Equal(10, frame.frmLevel.pgbLevel.max);
 
         frame = OpenFinish(GameName.SUDOKU, GameMode.NORMAL, 3);     // the trap's second count
         Assert.Equal(1, frame.frmBottom.ctrlState.selectedIndex);
         Assert.Equal("+25", frame.frmBottom.btnWatchVideo.title);
+        Assert.Equal(adsShown + 1, NativeAdsShown());
+
+        CharModel.inst.exp = 15;        // level 2 with 5 exp, after level 1 with 7
+        frame.frmLevel.ShowAddExpEffect(1, 7);
+        Assert.Equal("Lv.2", frame.frmLevel.txtLevel.text);
+        Assert.Equal("+8", frame.frmLevel.txtAddExp.text);
+        Assert.Equal(5, frame.frmLevel.pgbLevel.value);
 
         CharModel.inst.gameTheme = GameTheme.CHRISTMAS;
         Assert.Equal("CHRISTMAS", frame.ctrlTheme.selectedPage);

@@ -3,12 +3,69 @@
 // a loaded full-screen ad uses the load up and next frame raises opening (started, rewarded) and
 // closed. A destroyed ad raises nothing more.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
+    /// <summary>
+    /// Load and show state shared by the stand-in ads.
+    /// </summary>
+    internal class AdState
+    {
+        public bool loaded;
+        public bool destroyed;
+
+        public void Load(Action onLoaded, Action<AdFailedToLoadEventArgs> onFailed)
+        {
+            string error = MobileAds.loadError;
+            EngineLoop.Post(() =>
+            {
+                if (destroyed)
+                {
+                    return;
+                }
+                loaded = error == null;
+                if (loaded)
+                {
+                    onLoaded();
+                }
+                else
+                {
+                    onFailed(new AdFailedToLoadEventArgs { Message = error });
+                }
+            });
+        }
+
+        /// <summary>
+        /// Uses the load up and raises the show's events next frame, in order; nothing happens
+        /// when no ad is loaded.
+        /// </summary>
+        public bool Show(params Action[] events)
+        {
+            if (!loaded || destroyed)
+            {
+                return false;
+            }
+            loaded = false;
+            EngineLoop.Post(() =>
+            {
+                foreach (Action raise in events)
+                {
+                    if (!destroyed)
+                    {
+                        raise();
+                    }
+                }
+            });
+            return true;
+        }
+    }
+
     public class BannerView
     {
+        private readonly AdState _state = new AdState();
+
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
@@ -24,29 +81,25 @@ namespace GoogleMobileAds.Api
             this.position = position;
         }
 
-        public bool isDestroyed { get; private set; }
+        public bool isDestroyed
+        {
+            get { return _state.destroyed; }
+        }
 
         public bool isShowing { get; private set; }
 
         public AdPosition position { get; private set; }
 
+        /// <summary>
+        /// A loaded banner shows itself.
+        /// </summary>
         public void LoadAd(AdRequest request)
         {
-            string error = MobileAds.loadError;
-            EngineLoop.Post(() =>
+            _state.Load(() =>
             {
-                if (isDestroyed)
-                {
-                    return;
-                }
-                if (error != null)
-                {
-                    OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = error });
-                    return;
-                }
                 isShowing = true;
                 OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            });
+            }, (AdFailedToLoadEventArgs args) => OnAdFailedToLoad?.Invoke(this, args));
         }
 
         public void Show()
@@ -66,14 +119,14 @@ namespace GoogleMobileAds.Api
 
         public void Destroy()
         {
-            isDestroyed = true;
+            _state.destroyed = true;
             isShowing = false;
         }
     }
 
     public class InterstitialAd
     {
-        private bool _loaded;
+        private readonly AdState _state = new AdState();
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -89,61 +142,30 @@ namespace GoogleMobileAds.Api
         {
         }
 
-        public bool isDestroyed { get; private set; }
+        public bool isDestroyed
+        {
+            get { return _state.destroyed; }
+        }
 
         public void LoadAd(AdRequest request)
         {
-            string error = MobileAds.loadError;
-            EngineLoop.Post(() =>
-            {
-                if (isDestroyed)
-                {
-                    return;
-                }
-                _loaded = error == null;
-                if (error != null)
-                {
-                    OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = error });
-                    return;
-                }
-                OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            });
-        }
-
-        public bool IsLoaded()
-        {
-            return _loaded && !isDestroyed;
+            _state.Load(() => OnAdLoaded?.Invoke(this, EventArgs.Empty), (AdFailedToLoadEventArgs args) => OnAdFailedToLoad?.Invoke(this, args));
         }
 
         public void Show()
         {
-            if (!IsLoaded())
-            {
-                return;
-            }
-            _loaded = false;
-            EngineLoop.Post(() =>
-            {
-                if (!isDestroyed)
-                {
-                    OnAdOpening?.Invoke(this, EventArgs.Empty);
-                }
-                if (!isDestroyed)
-                {
-                    OnAdClosed?.Invoke(this, EventArgs.Empty);
-                }
-            });
+            _state.Show(() => OnAdOpening?.Invoke(this, EventArgs.Empty), () => OnAdClosed?.Invoke(this, EventArgs.Empty));
         }
 
         public void Destroy()
         {
-            isDestroyed = true;
+            _state.destroyed = true;
         }
     }
 
     public class NativeInterstitialAd
     {
-        private bool _loaded;
+        private readonly AdState _state = new AdState();
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -159,63 +181,36 @@ namespace GoogleMobileAds.Api
         {
         }
 
-        public bool isDestroyed { get; private set; }
+        public bool isDestroyed
+        {
+            get { return _state.destroyed; }
+        }
 
         public bool lastShowCustomLayout { get; private set; }
 
         public void LoadAd(AdRequest request)
         {
-            string error = MobileAds.loadError;
-            EngineLoop.Post(() =>
-            {
-                if (isDestroyed)
-                {
-                    return;
-                }
-                _loaded = error == null;
-                if (error != null)
-                {
-                    OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = error });
-                    return;
-                }
-                OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            });
-        }
-
-        public bool IsLoaded()
-        {
-            return _loaded && !isDestroyed;
+            _state.Load(() => OnAdLoaded?.Invoke(this, EventArgs.Empty), (AdFailedToLoadEventArgs args) => OnAdFailedToLoad?.Invoke(this, args));
         }
 
         public void Show(bool useCustomLayout, bool muted)
         {
-            if (!IsLoaded())
+            if (_state.Show(() => OnAdOpening?.Invoke(this, EventArgs.Empty), () => OnAdClosed?.Invoke(this, EventArgs.Empty)))
             {
-                return;
+                lastShowCustomLayout = useCustomLayout;
             }
-            _loaded = false;
-            lastShowCustomLayout = useCustomLayout;
-            EngineLoop.Post(() =>
-            {
-                if (!isDestroyed)
-                {
-                    OnAdOpening?.Invoke(this, EventArgs.Empty);
-                }
-                if (!isDestroyed)
-                {
-                    OnAdClosed?.Invoke(this, EventArgs.Empty);
-                }
-            });
         }
 
         public void Destroy()
         {
-            isDestroyed = true;
+            _state.destroyed = true;
         }
     }
 
     public class NativeView
     {
+        private readonly AdState _state = new AdState();
+
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
@@ -230,7 +225,10 @@ namespace GoogleMobileAds.Api
         {
         }
 
-        public bool isDestroyed { get; private set; }
+        public bool isDestroyed
+        {
+            get { return _state.destroyed; }
+        }
 
         public bool isShowing { get; private set; }
 
@@ -244,20 +242,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            string error = MobileAds.loadError;
-            EngineLoop.Post(() =>
-            {
-                if (isDestroyed)
-                {
-                    return;
-                }
-                if (error != null)
-                {
-                    OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = error });
-                    return;
-                }
-                OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            });
+            _state.Load(() => OnAdLoaded?.Invoke(this, EventArgs.Empty), (AdFailedToLoadEventArgs args) => OnAdFailedToLoad?.Invoke(this, args));
         }
 
         /// <summary>
@@ -274,7 +259,7 @@ namespace GoogleMobileAds.Api
 
         public void Destroy()
         {
-            isDestroyed = true;
+            _state.destroyed = true;
             isShowing = false;
         }
     }
@@ -283,7 +268,7 @@ namespace GoogleMobileAds.Api
     {
         private static readonly RewardBasedVideoAd _instance = new RewardBasedVideoAd();
 
-        private bool _loaded;
+        private readonly AdState _state = new AdState();
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -306,50 +291,25 @@ namespace GoogleMobileAds.Api
             get { return _instance; }
         }
 
-        /// <summary>
-        /// The unit id of the last successful load.
-        /// </summary>
-        public string adUnitId { get; private set; }
-
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            string error = MobileAds.loadError;
-            EngineLoop.Post(() =>
-            {
-                _loaded = error == null;
-                if (error != null)
-                {
-                    OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = error });
-                    return;
-                }
-                this.adUnitId = adUnitId;
-                OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            });
+            _state.Load(() => OnAdLoaded?.Invoke(this, EventArgs.Empty), (AdFailedToLoadEventArgs args) => OnAdFailedToLoad?.Invoke(this, args));
         }
 
-        public bool IsLoaded()
-        {
-            return _loaded;
-        }
-
+        /// <summary>
+        /// Opens, starts, rewards (unless MobileAds.skipReward) and closes the loaded video.
+        /// </summary>
         public void Show()
         {
-            if (!_loaded)
+            List<Action> events = new List<Action>();
+            events.Add(() => OnAdOpening?.Invoke(this, EventArgs.Empty));
+            events.Add(() => OnAdStarted?.Invoke(this, EventArgs.Empty));
+            if (!MobileAds.skipReward)
             {
-                return;
+                events.Add(() => OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 }));
             }
-            _loaded = false;
-            bool rewarded = !MobileAds.skipReward;
-            EngineLoop.Post(() =>
-            {
-                OnAdOpening?.Invoke(this, EventArgs.Empty);
-                OnAdStarted?.Invoke(this, EventArgs.Empty);
-                if (rewarded)
-                {
-                    OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 });
-                }
-                OnAdClosed?.Invoke(this, EventArgs.Empty);
-            });
+            events.Add(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
+            _state.Show(events.ToArray());
         }
     }
 }
