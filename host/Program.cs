@@ -120,18 +120,28 @@ public static class GameHost
     }
 
     /// <summary>
-    /// The index-th visible, enabled object of that name, in the order Describe prints them.
+    /// The index-th visible, enabled object of that name, in the order Describe prints them. A
+    /// modal window keeps touches from what lies under it.
     /// </summary>
     public static GObject Find(string name, int index)
     {
+        int top = 0;
+        for (int i = 0; i < GRoot.inst.numChildren; i++)
+        {
+            Window window = GRoot.inst.GetChildAt(i) as Window;
+            if (window != null && window.modal && window.visible)
+            {
+                top = i;
+            }
+        }
         List<GObject> found = new List<GObject>();
-        Collect(GRoot.inst, name, found);
+        Collect(GRoot.inst, top, name, found);
         return index >= 0 && index < found.Count ? found[index] : null;
     }
 
-    private static void Collect(GComponent parent, string name, List<GObject> found)
+    private static void Collect(GComponent parent, int first, string name, List<GObject> found)
     {
-        for (int i = 0; i < parent.numChildren; i++)
+        for (int i = first; i < parent.numChildren; i++)
         {
             GObject child = parent.GetChildAt(i);
             if (!child.visible)
@@ -144,7 +154,7 @@ public static class GameHost
             }
             if (child is GComponent)
             {
-                Collect((GComponent)child, name, found);
+                Collect((GComponent)child, 0, name, found);
             }
         }
     }
@@ -242,6 +252,11 @@ public static class GameHost
     private static void DescribeObject(GObject obj, StringBuilder text)
     {
         text.Append(obj.name);
+        GProgressBar bar = obj as GProgressBar;
+        if (bar != null)
+        {
+            text.Append(' ').Append(bar.value).Append('/').Append(bar.max);
+        }
         if (!string.IsNullOrEmpty(obj.text))
         {
             text.Append(" \"").Append(obj.text.Replace("\n", "\\n")).Append('"');

@@ -41,6 +41,12 @@ public class EnterGameTests
         EngineLoop.Run(0.1f);
     }
 
+    private static void EnterAndWaitForTheAdBreak(int num, GameMode mode)
+    {
+        Enter(num, mode);
+        EngineLoop.Run(3);
+    }
+
     [Fact]
     public void RatePromptNeedsNinePassesNoRatingAndNotTheFirstStage()
     {
@@ -55,7 +61,7 @@ public class EnterGameTests
         LobbyModel.inst.SavePassStageNum(GameName.SUDOKU, GameMode.NORMAL, 9);
         Enter(1, GameMode.NORMAL);
         Assert.False(WindowManager.Opened(WindowId.RATE_US));
-        Enter(1, GameMode.HARD);
+        EnterAndWaitForTheAdBreak(1, GameMode.HARD);
         Assert.True(WindowManager.Opened(WindowId.RATE_US));
 
         TestGame.Click("btnConfirm");
@@ -72,7 +78,7 @@ public class EnterGameTests
         TestGame.Restart();
         Enter(1, GameMode.NORMAL);
         Assert.False(WindowManager.Opened(WindowId.LB_SEVENT_REWARD));
-        Enter(2, GameMode.NORMAL);
+        EnterAndWaitForTheAdBreak(2, GameMode.NORMAL);
         Assert.True(WindowManager.Opened(WindowId.LB_SEVENT_REWARD));
 
         TestGame.Click("btnConfirm");

@@ -122,6 +122,12 @@ public class StoreFirebaseTests
         ThirdEvent.inst.RemoveListener(type, onEvent);
     }
 
+    private static bool SignedUpWith(string provider)
+    {
+        string key = FirebaseAnalytics.UserPropertySignUpMethod;
+        return SpinWait.SpinUntil(() => { EngineLoop.RunFrame(); return FirebaseAnalytics.userProperties[key] == provider; }, 5000);
+    }
+
     [Fact]
     public void FirebaseInitSignInAndSignOut()
     {
@@ -145,9 +151,9 @@ public class StoreFirebaseTests
 
         WaitFor(THIRD_EVENT_TYPE.TET_FIREBASE_LOGIN_SUCCESS, () => ThirdEvent.inst.SendEvent(THIRD_EVENT_TYPE.TET_FB_LOGIN_SUCCESS, "fb-token"));
         Assert.NotEqual(anonymous, FirebaseSDK.inst.GetUserId());
-        Assert.Equal("facebook.com", FirebaseAnalytics.userProperties[FirebaseAnalytics.UserPropertySignUpMethod]);
+        Assert.True(SignedUpWith("facebook.com"));
         WaitFor(THIRD_EVENT_TYPE.TET_FIREBASE_LOGIN_SUCCESS, () => FirebaseSDK.inst.LoginWithGoogle("web-client"));
-        Assert.Equal("google.com", FirebaseAnalytics.userProperties[FirebaseAnalytics.UserPropertySignUpMethod]);
+        Assert.True(SignedUpWith("google.com"));
         Assert.NotEmpty(FirebaseSDK.inst.GetDisplayName());
 
         WaitFor(THIRD_EVENT_TYPE.TET_FIREBASE_LOGOUT, () => FirebaseSDK.inst.SignOut(true));
