@@ -65,6 +65,8 @@ public class ADTrader
                 lstSceneUnit.Add(unit);
             }
         }
+        // No-ads may have been bought before the units were built.
+        OnNoAdUpdate(null);
     }
 
     private static ADUnitBase GenUnit(AdUnitRawData info)

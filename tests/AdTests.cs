@@ -215,6 +215,11 @@ public class AdTests
         Assert.True(mtgInsert.isAvaiable);
         Assert.True(Units("scn_video_settle")[1].isAvaiable);
         Assert.False(MintergalAdParam.inst.isLoadAd);
+
+        bool rewarded = false;
+        Units("scn_video_settle")[1].ShowUnit((bool rwd) => rewarded = rwd);
+        EngineLoop.Run(0.1f);
+        Assert.True(rewarded);
     }
 
     [Fact]

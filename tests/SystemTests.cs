@@ -47,6 +47,10 @@ public class SystemTests
         Assert.Contains("[13] LangueRender ctrlTheme=DEFAULT txtLangue \"العربية\"", screen);
         Assert.Equal(0, ((UI.Common.UILangueWindow)WindowManager.GetWindow(WindowId.LANGUE).contentPane).lstLangue.selectedIndex);
 
+        CharModel.inst.gameTheme = GameTheme.CHRISTMAS;     // the rows follow the theme
+        Assert.Contains("[0] LangueRender ctrlTheme=CHRISTMAS", GameHost.Describe());
+        CharModel.inst.gameTheme = GameTheme.DEFAULT;
+
         TestGame.Click("LangueRender", 0);      // the current one: nothing happens
         Assert.True(WindowManager.Opened(WindowId.LANGUE));
         try
