@@ -2,6 +2,7 @@
 // rendering: an object keeps its name, place, size, visibility, texts, controllers and
 // transitions, and a component's children are built from its package view (see UIPackage.cs).
 using System.Collections.Generic;
+using System.Xml.Linq;
 using FairyGUI.Utils;
 
 namespace FairyGUI
@@ -212,7 +213,7 @@ namespace FairyGUI
         {
             PackageItem item = packageItem;
             SetSize(item.width, item.height);
-            foreach (var element in item.xml.Elements())
+            foreach (XElement element in item.xml.Elements())
             {
                 string elementName = element.Name.LocalName;
                 if (elementName == "controller")
