@@ -89,6 +89,7 @@ public sealed class CharModel
     public void AddGold(int count)
     {
         PlayerPrefs.SetInt("gold", gold + count);
+        _events.Send(CharEvent.GOLD_UPDATE, gold);
     }
 
     /// <summary>
@@ -101,6 +102,7 @@ public sealed class CharModel
             return false;
         }
         PlayerPrefs.SetInt("gold", gold - count);
+        _events.Send(CharEvent.GOLD_UPDATE, gold);
         return true;
     }
 

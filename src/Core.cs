@@ -39,6 +39,7 @@ public class Core : MonoBehaviour
         ADUtil.calleeNativeInterstitialTrap = () => AdTrap.inst.CountTraped(AD_TRAP_TYPE.NATIVE_INTERSTITIAL);
         ADUtil.calleeNativeInterstitialCatchOnce = () => AdTrap.inst.ResetCount(AD_TRAP_TYPE.NATIVE_INTERSTITIAL);
         ADUtil.calleeADDataCollect = GameAnalytics.inst.SendAdDataEvent;
+        StageCamera.CheckMainCamera();
         ADUtil.validCamera4NativeAd = StageCamera.main;
 
         AssetManager.LoadTextAsset("bundle/adCfg", (TextAsset textAsset) =>

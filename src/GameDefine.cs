@@ -46,7 +46,8 @@ public enum GameTheme
 public enum CharEvent
 {
     LEVEL_UPDATE,
-    GAME_THEME_CHANGE
+    GAME_THEME_CHANGE,
+    GOLD_UPDATE
 }
 
 public enum LobbyType

@@ -31,10 +31,15 @@ public class GameStageWindow : WindowExtend
         _frmStage.btnBack.onClick.Add(OnBackClick);
     }
 
+    /// <summary>
+    /// A locked game plays only the first five stages of its first mode, as FinishWindow's next
+    /// stage does.
+    /// </summary>
     private bool IsPlayable(int num)
     {
         return num <= LobbyModel.inst.GetPassStageNum(_gameName, _gameMode) + 1
-            && num <= LobbyModel.inst.GetUnlockCount(_gameName, _gameMode);
+            && num <= LobbyModel.inst.GetUnlockCount(_gameName, _gameMode)
+            && (num <= 5 || _gameMode != 0 || LobbyModel.inst.GetUnlockState(_gameName) == UnlockState.UNLOCK);
     }
 
     private void RenderStageList(int index, GObject obj)

@@ -47,13 +47,17 @@ public class FinishTests
         int adsShown = NativeAdsShown();
         UIFinishContentFrame frame = OpenFinish(GameName.SUDOKU, GameMode.NORMAL, 20);
         Assert.Equal(0, frame.frmBottom.ctrlState.selectedIndex);
+        Assert.Contains("btnNextStage", GameHost.Describe());
+        Assert.DoesNotContain("btnWatchVideo", GameHost.Describe());
+        Assert.DoesNotContain("btnRoulette", GameHost.Describe());
         Assert.Equal(adsShown, NativeAdsShown());       // no stage left: no ad
         Assert.Equal("Lv.1", frame.frmLevel.txtLevel.text);
         Assert.Equal(10, frame.frmLevel.pgbLevel.max);
 
         frame = OpenFinish(GameName.SUDOKU, GameMode.NORMAL, 3);     // the trap's second count
         Assert.Equal(1, frame.frmBottom.ctrlState.selectedIndex);
-        Assert.Equal("+25", frame.frmBottom.btnWatchVideo.title);
+        Assert.Contains("btnWatchVideo \"+25\"", GameHost.Describe());
+        Assert.Contains("btnRoulette", GameHost.Describe());
         Assert.Equal(adsShown + 1, NativeAdsShown());
 
         CharModel.inst.exp = 15;        // level 2 with 5 exp, after level 1 with 7
@@ -162,6 +166,7 @@ public class FinishTests
         ADTrader.inst.Load("scn_insert_game_start");
         EngineLoop.Run(0.1f);
         OpenFinish(GameName.SUDOKU, GameMode.NORMAL, 3);
+        OpenFinish(GameName.SUDOKU, GameMode.NORMAL, 3);        // the trap's second count offers the video
         TestGame.Click("btnWatchVideo");
         Assert.Equal(4, GameSltInfo.num);
         Assert.False(WindowManager.Opened(WindowId.AD_BREAK));
@@ -169,6 +174,7 @@ public class FinishTests
         Assert.Equal(25, CharModel.inst.gold);
 
         EngineLoop.Run(0.5f);
+        OpenFinish(GameName.SUDOKU, GameMode.NORMAL, 4);
         OpenFinish(GameName.SUDOKU, GameMode.NORMAL, 4);
         TestGame.Click("btnRoulette");
         Assert.True(WindowManager.Opened(WindowId.ROULETTE3));

@@ -89,6 +89,20 @@ public class LobbyTests
         Assert.Equal(1, GameSltInfo.num);
         Assert.False(WindowManager.Opened(WindowId.GAME_STAGE));
         Assert.Equal(GameMode.NORMAL, LobbyModel.inst.GetLastMode(GameName.ONE_LINE));
+
+        // A locked game's stage list stops after the five free stages, as the finish screen does.
+        WindowManager.CloseAllWindow();     // the entry's ad break
+        LobbyModel.inst.SavePassStageNum(GameName.ESCAPE, GameMode.NORMAL, 5);
+        LobbyUtils.OpenGameStage(GameMode.NORMAL, GameName.ESCAPE);
+        EngineLoop.Run(GameHost.SETTLE_SECONDS);
+        Assert.Contains("[5] StageRender \"6\" ctrlState=lock", GameHost.Describe());
+        TestGame.Click("StageRender", 5);
+        Assert.Equal(1, GameSltInfo.num);
+        LobbyModel.inst.SaveUnlockState(GameName.ESCAPE, UnlockState.UNLOCK);
+        LobbyUtils.OpenGameStage(GameMode.NORMAL, GameName.ESCAPE);
+        EngineLoop.Run(GameHost.SETTLE_SECONDS);
+        TestGame.Click("StageRender", 5);
+        Assert.Equal(6, GameSltInfo.num);
     }
 
     [Fact]

@@ -115,6 +115,7 @@ public class MissionTests
         WindowManager.Close(WindowId.AD_BREAK);
         TestGame.Click("btnReceive");
         Assert.Equal(50, CharModel.inst.gold);
+        Assert.Contains("frmCoin txtCoin \"50\"", GameHost.Describe());      // the header follows the gold
 
         TestGame.Click("btnAllReward");
         Assert.False(WindowManager.Opened(WindowId.AD_BREAK));

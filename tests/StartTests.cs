@@ -19,5 +19,7 @@ public class StartTests
         Assert.Equal(GRoot.inst.height, banner.y + banner.height);
         Assert.Equal(GRoot.inst.width, banner.width);
         Assert.Contains("GameRender", GameHost.Describe());
+        Assert.NotNull(Ad.ADUtil.validCamera4NativeAd);
+        Assert.Same(StageCamera.main, Ad.ADUtil.validCamera4NativeAd);
     }
 }

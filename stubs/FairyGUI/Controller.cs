@@ -1,5 +1,6 @@
 // Stand-in for FairyGUI's Controller and Transition. A controller holds its page names from the
-// view; a transition has the duration the view gives and ends by frames, through Timers.
+// view and, as its page changes, shows only the children whose display gear names that page; a
+// transition has the duration the view gives and ends by frames, through Timers.
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
@@ -37,6 +38,7 @@ namespace FairyGUI
                     throw new ArgumentOutOfRangeException("value", "controller " + name + " has no page " + value);
                 }
                 _selectedIndex = value;
+                ApplyGears();
             }
         }
 
@@ -58,7 +60,23 @@ namespace FairyGUI
             {
                 throw new ArgumentException("controller " + name + " has no page " + pageName);
             }
-            _selectedIndex = index;
+            selectedIndex = index;
+        }
+
+        /// <summary>
+        /// Shows the owner's children that this controller's display gear ties to the current page
+        /// and hides the others it ties.
+        /// </summary>
+        internal void ApplyGears()
+        {
+            for (int i = 0; i < parent.numChildren; i++)
+            {
+                GObject child = parent.GetChildAt(i);
+                if (child.gearController == name)
+                {
+                    child.visible = Array.IndexOf(child.gearPages, selectedPage) >= 0;
+                }
+            }
         }
     }
 

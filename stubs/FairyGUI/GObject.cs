@@ -25,6 +25,10 @@ namespace FairyGUI
 
         internal PackageItem packageItem;
 
+        // The display gear: shown only on these pages of the parent's controller of that name.
+        internal string gearController;
+        internal string[] gearPages;
+
         public GComponent parent { get; internal set; }
 
         public bool isDisposed { get; private set; }
@@ -232,6 +236,10 @@ namespace FairyGUI
                         AddChild(child);
                     }
                 }
+            }
+            foreach (Controller ctrl in _controllers)
+            {
+                ctrl.ApplyGears();
             }
             ConstructFromXML(new XML(item.xml));
         }

@@ -95,6 +95,20 @@ namespace FairyGUI
     public class StageCamera : MonoBehaviour
     {
         public static Camera main;
+
+        /// <summary>
+        /// Makes the stage camera, kept across scenes, when there is none yet.
+        /// </summary>
+        public static void CheckMainCamera()
+        {
+            if (main == null)
+            {
+                GameObject cameraObject = new GameObject("Stage Camera");
+                Object.DontDestroyOnLoad(cameraObject);
+                cameraObject.AddComponent<StageCamera>();
+                main = cameraObject.AddComponent<Camera>();
+            }
+        }
     }
 
     public static class UIContentScaler

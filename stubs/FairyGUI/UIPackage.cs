@@ -3,7 +3,8 @@
 // per item, whose elements are its controllers (<controller name pages>), transitions
 // (<transition name duration>) and children (<text>, <input>, <graph>, <image>, <loader>,
 // <group>, <list defaultItem>, or <component src> for a component of this package by item id or of
-// any package by "ui://" URL), each with name and optional xy, size, text, visible. A strings
+// any package by "ui://" URL), each with name and optional xy, size, text, visible, and optionally
+// a display gear (<gearDisplay controller pages>: shown only on those pages). A strings
 // source (<string name="itemId-childName">) replaces child texts as objects are built.
 using System;
 using System.Collections.Generic;
@@ -165,6 +166,12 @@ namespace FairyGUI
                 child.SetSize(width, height);
             }
             child.visible = (string)element.Attribute("visible") != "false";
+            XElement gear = element.Element("gearDisplay");
+            if (gear != null)
+            {
+                child.gearController = (string)gear.Attribute("controller");
+                child.gearPages = ((string)gear.Attribute("pages")).Split(',');
+            }
             string text = (string)element.Attribute("text");
             string translated;
             if (_strings.TryGetValue(parentItem.id + "-" + child.name, out translated))

@@ -84,10 +84,7 @@ namespace FairyGUI
                     _inst = new GRoot();
                     _inst.name = "GRoot";
                     _inst.SetSize(Screen.width / UIContentScaler.scaleFactor, Screen.height / UIContentScaler.scaleFactor);
-                    GameObject cameraObject = new GameObject("Stage Camera");
-                    Object.DontDestroyOnLoad(cameraObject);
-                    cameraObject.AddComponent<StageCamera>();
-                    StageCamera.main = cameraObject.AddComponent<Camera>();
+                    StageCamera.CheckMainCamera();
                 }
                 return _inst;
             }

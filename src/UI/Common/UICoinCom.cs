@@ -4,10 +4,12 @@ using UnityEngine;
 namespace UI.Common
 {
     /// <summary>
-    /// Coin counter of a window backdrop.
+    /// Coin counter of a window backdrop: shows the player's gold and follows it until disposed.
     /// </summary>
     public class UICoinCom : GComponent
     {
+        public GTextField txtCoin;
+
         /// <summary>
         /// Must match the package item registered for this class.
         /// </summary>
@@ -21,6 +23,21 @@ namespace UI.Common
         public override void ConstructFromXML(FairyGUI.Utils.XML xml)
         {
             base.ConstructFromXML(xml);
+
+            txtCoin = (GTextField)GetChild("txtCoin");
+            OnGoldUpdate(CharModel.inst.gold);
+            CharModel.inst.AddListener(CharEvent.GOLD_UPDATE, OnGoldUpdate);
+        }
+
+        public override void Dispose()
+        {
+            CharModel.inst.RemoveListener(CharEvent.GOLD_UPDATE, OnGoldUpdate);
+            base.Dispose();
+        }
+
+        private void OnGoldUpdate(object gold)
+        {
+            txtCoin.text = gold.ToString();
         }
     }
 }
