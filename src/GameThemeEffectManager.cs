@@ -41,8 +41,11 @@ public class GameThemeEffectManager : MonoBehaviour
         {
             AssetManager.LoadPrefab(path, (GameObject effectPrefab, string filePath) =>
             {
-                // Assigned in the load callback, so a theme change before the callback returns can
-                // leave an extra effect alive.
+                // An effect that a quicker callback made meanwhile is replaced, not left alive.
+                if (_goEffect != null)
+                {
+                    Destroy(_goEffect);
+                }
                 _goEffect = Instantiate(effectPrefab);
                 _goEffect.transform.position = StageCamera.main.transform.position;
                 // Layer 5 is Unity's built-in UI layer, so the stage camera draws the effect.

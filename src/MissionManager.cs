@@ -165,6 +165,10 @@ public sealed class MissionManager {
                 if (!string.IsNullOrEmpty(missionData.specifiedLevel) && missionData.specifiedLevel != specifiedLevel) {
                     continue;
                 }
+                // A day-add mission counts a day once, whichever of its kind was stale.
+                if (MissionDefine.LST_DAY_ADD_MISSION.IndexOf(checkType) != -1 && TimeTool.IsSameDay(missionInfo.checkCountLastUpdateTime, DateTime.Now)) {
+                    continue;
+                }
                 // Progress keeps growing past the stage target; claiming a stage does not reset
                 // checkCount, so the next stage target must be cumulative.
                 missionInfo.checkCount += checkCount;

@@ -35,8 +35,7 @@ public class MissionWindow : CoinBackWindow {
         _modelMission = MissionModel.inst;
         _modelMission.needShowInsertAd = true;
         _lstShowMissionData = MissionManager.inst.GetAllValidMissionData();
-        // The list is sorted once here. The refresh in Update rebuilds it unsorted, so the order
-        // can change after updates.
+        // The refresh in Update sorts its new list the same way.
         _lstShowMissionData.Sort((missionData1, missionData2) => {
             return missionData1.sort.CompareTo(missionData2.sort);
         });
@@ -91,6 +90,9 @@ public class MissionWindow : CoinBackWindow {
             if (_needRefreshMissionInfo) {
                 _frmMission.btnAllReward.enabled = MissionManager.inst.HasRewardMission();
                 _lstShowMissionData = MissionManager.inst.GetAllValidMissionData();
+                _lstShowMissionData.Sort((missionData1, missionData2) => {
+                    return missionData1.sort.CompareTo(missionData2.sort);
+                });
                 _frmMission.lstMission.numItems = _lstShowMissionData.Count;
                 _needRefreshMissionInfo = false;
             }

@@ -29,6 +29,16 @@ public class AdTests
         EngineLoop.Run(0.1f);
     }
 
+    /// <summary>
+    /// Whether one of the SDK's events still calls the unit.
+    /// </summary>
+    private static bool Hears(Type sdk, object instance, ADUnitBase unit)
+    {
+        return sdk.GetFields(BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic)
+            .Select(f => f.GetValue(instance) as Delegate)
+            .Any(d => d != null && d.GetInvocationList().Any(h => h.Target == unit));
+    }
+
     private static int Impressions(string code)
     {
         return FirebaseAnalytics.loggedEvents.Count(e => e.Key == "ad_impression" && e.Value.Any(p => p.Value as string == code));
@@ -186,6 +196,14 @@ public class AdTests
         EngineLoop.Run(0.2f);
         Assert.True(holder.isAvaiable);
         Assert.True(other.occupied);
+
+        // A disposed unit drops its handlers and leaves the instance to the others.
+        ADUnitBase third = GgoAdBroker.GenUnit(new AdUnitRawData() { adType = AD_TYPE.VIDEO, adChannel = AD_CHANNEL.ADMOB, key = "ca-app-pub-0000000000000000/1000000009", code = "admob_video_third" });
+        third.Dispose();
+        Assert.False(Hears(typeof(RewardBasedVideoAd), RewardBasedVideoAd.Instance, third));
+        holder.ShowUnit(null);
+        EngineLoop.Run(0.2f);
+        Assert.True(holder.isAvaiable);
     }
 
     [Fact]
@@ -207,12 +225,24 @@ public class AdTests
         MintegralAdBroker.InitMob(cfg);
         Assert.Equal("100000", MintergalAdParam.inst.appId);
 
+        // A second interstitial unit takes neither the first one's load nor leaves its own failure
+        // to it, and once disposed no longer hears the SDK.
+        ADUnitBase other = MintegralAdBroker.GenUnit(new AdUnitRawData() { adType = AD_TYPE.INTERSTITIAL, adChannel = AD_CHANNEL.MINTEGRAL, key = "mtg_insert_other", code = "mtg_other" });
         ADUnitBase mtgInsert = Units("scn_insert_quest")[1];
         mtgInsert.LoadAd();
         Assert.True(MintergalAdParam.inst.isLoadAd);
         Units("scn_video_settle")[1].LoadAd();      // the Mintegral video has no such limit
         EngineLoop.Run(0.1f);
         Assert.True(mtgInsert.isAvaiable);
+        Assert.False(other.isAvaiable);
+        Mintegral.loadError = "no fill";
+        other.LoadAd();
+        EngineLoop.Run(0.1f);
+        Mintegral.loadError = null;
+        Assert.True(mtgInsert.isAvaiable);
+        Assert.False(MintergalAdParam.inst.isLoadAd);
+        other.Dispose();
+        Assert.False(Hears(typeof(MintegralManager), null, other));
         Assert.True(Units("scn_video_settle")[1].isAvaiable);
         Assert.False(MintergalAdParam.inst.isLoadAd);
 

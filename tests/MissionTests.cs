@@ -102,6 +102,7 @@ public class MissionTests
         Infos["3"].checkCount = 25;     // covers the targets 5 and 20
         Infos["9"].checkCount = 1;
         Infos["1"].stageIndex = 3;      // every stage claimed: not listed
+        Data("11").sort = 13;           // listed after the Tangram mission
 
         TestGame.Click("btnMission");
         Assert.True(WindowManager.Opened(WindowId.MISSION));
@@ -129,6 +130,9 @@ public class MissionTests
         MissionManager.inst.AddCheckCount(MissionCheckType.WATCH_VIDEO_AD, 1);
         EngineLoop.Run(0.1f);
         Assert.True(frame.btnAllReward.enabled);
+        string refreshed = GameHost.Describe();
+        Data("11").sort = 11;
+        Assert.True(refreshed.IndexOf("2_15 of Tangram") < refreshed.IndexOf("every stage of One Line"));
 
         TestGame.Click("btnReward", 1);     // nothing ready: closes the window
         Assert.False(WindowManager.Opened(WindowId.MISSION));

@@ -188,6 +188,7 @@ public class StoreFirebaseTests
         Assert.Equal(3L, FirebaseSDK.inst.GetRemoteConfigValue<long>("count"));
         Assert.Equal(0.5, FirebaseSDK.inst.GetRemoteConfigValue<double>("rate"));
         Assert.True(FirebaseSDK.inst.GetRemoteConfigValue<bool>("on"));
+        Assert.Equal(3, FirebaseSDK.inst.GetRemoteConfigValue<int>("count"));
 
         FieldInfo complete = typeof(FirebaseSDK).GetField("_firebaseInitComplete", BindingFlags.Instance | BindingFlags.NonPublic);
         complete.SetValue(FirebaseSDK.inst, false);

@@ -32,9 +32,19 @@ namespace Ad
         internal override void Dispose()
         {
 			calleeVideoStateChange = null;
-            // Clearing the shared static reference makes LoadAd return early for every unit of
-            // this type, not just this one.
-            rewardBasedVideo = null;
+			rewardBasedVideo.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
+			rewardBasedVideo.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
+			rewardBasedVideo.OnAdOpening -= this.HandleRewardBasedVideoOpened;
+			rewardBasedVideo.OnAdStarted -= this.HandleRewardBasedVideoStarted;
+			rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+			rewardBasedVideo.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+			rewardBasedVideo.OnAdLeavingApplication -= this.HandleRewardBasedVideoLeftApplication;
+			// The shared instance stays for the other units; one held by this unit is let go, as
+			// its load failure or close no longer reaches this unit.
+			if(curVideoKey == _key)
+			{
+				isOccupied = false;
+			}
             base.Dispose();
         }
 

@@ -25,6 +25,18 @@ namespace Ad
 
         internal override void Dispose()
         {
+            MintegralManager.onInterstitialVideoLoadSuccessEvent -= onInterstitialVideoLoadSuccessEvent;
+            MintegralManager.onInterstitialVideoLoadedEvent -= onInterstitialVideoLoadedEvent;
+            MintegralManager.onInterstitialVideoFailedEvent -= onInterstitialVideoFailedEvent;
+            MintegralManager.onInterstitialVideoShownEvent -= onInterstitialVideoShownEvent;
+            MintegralManager.onInterstitialVideoShownFailedEvent -= onInterstitialVideoShownFailedEvent;
+            MintegralManager.onInterstitialVideoClickedEvent -= onInterstitialVideoClickedEvent;
+            MintegralManager.onInterstitialVideoDismissedEvent -= onInterstitialVideoDismissedEvent;
+            // Its answer no longer reaches this unit, so its pending request is let go here.
+            if (isLoading)
+            {
+                MintergalAdParam.inst.isLoadAd = false;
+            }
             base.Dispose();
         }
 
@@ -63,7 +75,8 @@ namespace Ad
 
 		/// <summary>
 		/// Handlers attach to static MintegralManager events, so every instance receives every
-		/// interstitial event whatever its adUnitId.
+		/// interstitial event; a load answer is taken only by the unit of its adUnitId, a load
+		/// failure, which carries no key, only by the unit whose request is pending.
 		/// </summary>
 		private void InitInterstitial()
 		{
@@ -87,11 +100,18 @@ namespace Ad
         }
         private void onInterstitialVideoLoadedEvent(string adUnitId)
         {
-            OnLoaded();
-            MintergalAdParam.inst.isLoadAd = false;
+            if (adUnitId == _key)
+            {
+                OnLoaded();
+                MintergalAdParam.inst.isLoadAd = false;
+            }
         }
         private void onInterstitialVideoFailedEvent(string errorMsg)
         {
+            if (!isLoading)
+            {
+                return;
+            }
             // The error text joins network reachability, the SDK message, API key, app ID and unit
             // key, separated by colons.
             OnError("netstate:" + Application.internetReachability.ToString() + ":" + errorMsg+ ":"+ MintergalAdParam.inst.apiKey + ":" + MintergalAdParam.inst.appId + ":" + _key);

@@ -21,14 +21,14 @@ namespace ThirdInnerSdk
         public void Init()
         {
             Firebase.FirebaseApp.CheckAndFixDependenciesAsync().ContinueWith(task => {
-                if (task.Result == Firebase.DependencyStatus.Available)
+                if (!task.IsFaulted && !task.IsCanceled && task.Result == Firebase.DependencyStatus.Available)
                 {
                     InitializeFirebase();
                 }
                 else
                 {
                     ThirdEvent.inst.SendEvent(THIRD_EVENT_TYPE.TET_FIREBASE_INIT_FAILURE, null);
-                    UnityEngine.Debug.Log("Could not resolve all Firebase dependencies: " + task.Result);
+                    UnityEngine.Debug.Log("Could not resolve all Firebase dependencies: " + (task.IsFaulted || task.IsCanceled ? (object)task.Exception : task.Result));
                 }
 
                 ThirdEvent.inst.SendEvent(THIRD_EVENT_TYPE.TET_FIREBASE_LOGIN_UPDATE, null);
@@ -72,6 +72,8 @@ namespace ThirdInnerSdk
 
         private string _authIdToken = string.Empty;
 
+        private Firebase.Auth.FirebaseUser _user = null;
+
         private void InitAuth()
         {
             _auth = Firebase.Auth.FirebaseAuth.DefaultInstance;
@@ -83,24 +85,23 @@ namespace ThirdInnerSdk
         void AuthStateChanged(object sender, System.EventArgs eventArgs)
         {
             Firebase.Auth.FirebaseAuth senderAuth = sender as Firebase.Auth.FirebaseAuth;
-            Firebase.Auth.FirebaseUser user = null;
 
             if (senderAuth.CurrentUser == null)
             {
                 ThirdEvent.inst.SendEvent(THIRD_EVENT_TYPE.TET_FIREBASE_LOGIN_UPDATE, null);
             }
-            else if (senderAuth == _auth && senderAuth.CurrentUser != user)
+            else if (senderAuth == _auth && senderAuth.CurrentUser != _user)
             {
-                bool signedIn = user != senderAuth.CurrentUser && senderAuth.CurrentUser != null;
-                if (!signedIn && user != null)
+                bool signedIn = _user != senderAuth.CurrentUser && senderAuth.CurrentUser != null;
+                if (!signedIn && _user != null)
                 {
-                    UnityEngine.Debug.Log("Signed out " + user.UserId);
+                    UnityEngine.Debug.Log("Signed out " + _user.UserId);
                 }
-                user = senderAuth.CurrentUser;
+                _user = senderAuth.CurrentUser;
                 if (signedIn)
                 {
-                    UnityEngine.Debug.Log("Signed in " + user.UserId);
-                    OnAuthSignedIn(user.UserId, user.ProviderId);
+                    UnityEngine.Debug.Log("Signed in " + _user.UserId);
+                    OnAuthSignedIn(_user.UserId, _user.ProviderId);
                     ThirdEvent.inst.SendEvent(THIRD_EVENT_TYPE.TET_FIREBASE_LOGIN_UPDATE, null);
                 }
             }
@@ -116,6 +117,11 @@ namespace ThirdInnerSdk
             }
             senderAuth.CurrentUser.TokenAsync(false).ContinueWith(
               task => {
+                  if (task.IsFaulted || task.IsCanceled)
+                  {
+                      UnityEngine.Debug.Log("TokenAsync failed: " + task.Exception);
+                      return;
+                  }
                   _authIdToken = task.Result;
               });
         }

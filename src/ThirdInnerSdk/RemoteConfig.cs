@@ -95,21 +95,25 @@ namespace ThirdInnerSdk
             {
                 return (T)((object)cv.StringValue);
             }
-            else if(cv.LongValue is T)
+            else if(default(long) is T)
             {
                 return (T)((object)cv.LongValue);
             }
-            else if(cv.DoubleValue is T)
+            else if(default(double) is T)
             {
                 return (T)((object)cv.DoubleValue);
             }
-            else if(cv.BooleanValue is T)
+            else if(default(bool) is T)
             {
                 return (T)((object)cv.BooleanValue);
             }
             else if(cv.ByteArrayValue is T)
             {
                 return (T)((object)cv.ByteArrayValue);
+            }
+            else if(default(T) is int || default(T) is float)
+            {
+                return (T)Convert.ChangeType(cv.DoubleValue, typeof(T));
             }
             return default(T);
         }

@@ -32,7 +32,8 @@ namespace Firebase.RemoteConfig
     }
 
     /// <summary>
-    /// A value kept as its string, the way the server sends it; every reading works on any value.
+    /// A value kept as its string, the way the server sends it; a number reading of a text that is
+    /// no such number throws FormatException.
     /// </summary>
     public class ConfigValue
     {
@@ -54,8 +55,7 @@ namespace Firebase.RemoteConfig
         {
             get
             {
-                long result;
-                return long.TryParse(StringValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : (long)DoubleValue;
+                return StringValue.Length == 0 ? 0 : long.Parse(StringValue, NumberStyles.Integer, CultureInfo.InvariantCulture);
             }
         }
 
@@ -63,8 +63,7 @@ namespace Firebase.RemoteConfig
         {
             get
             {
-                double result;
-                return double.TryParse(StringValue, NumberStyles.Float, CultureInfo.InvariantCulture, out result) ? result : 0;
+                return StringValue.Length == 0 ? 0 : double.Parse(StringValue, NumberStyles.Float, CultureInfo.InvariantCulture);
             }
         }
 

@@ -42,19 +42,19 @@ namespace UI.Common
             // Base construction creates the icons before the lookups below run.
             base.ConstructFromXML(xml);
 
-            // The names looked up here must exist as children of type UICoinIconFrame, or the cast
-            // throws.
+            // The children looked up here, by name or, for the repeated icon1, by place, must be of
+            // type UICoinIconFrame, or the cast throws.
             icon1 = (UICoinIconFrame)GetChild("icon1");
             icon2 = (UICoinIconFrame)GetChild("icon2");
             icon3 = (UICoinIconFrame)GetChild("icon3");
-            icon1_2 = (UICoinIconFrame)GetChild("icon1");
-            icon1_3 = (UICoinIconFrame)GetChild("icon1");
-            icon1_4 = (UICoinIconFrame)GetChild("icon1");
-            icon1_5 = (UICoinIconFrame)GetChild("icon1");
-            icon1_6 = (UICoinIconFrame)GetChild("icon1");
-            icon1_7 = (UICoinIconFrame)GetChild("icon1");
-            icon1_8 = (UICoinIconFrame)GetChild("icon1");
-            icon1_9 = (UICoinIconFrame)GetChild("icon1");
+            icon1_2 = (UICoinIconFrame)GetChildAt(3);
+            icon1_3 = (UICoinIconFrame)GetChildAt(4);
+            icon1_4 = (UICoinIconFrame)GetChildAt(5);
+            icon1_5 = (UICoinIconFrame)GetChildAt(6);
+            icon1_6 = (UICoinIconFrame)GetChildAt(7);
+            icon1_7 = (UICoinIconFrame)GetChildAt(8);
+            icon1_8 = (UICoinIconFrame)GetChildAt(9);
+            icon1_9 = (UICoinIconFrame)GetChildAt(10);
             coin_anim_2 = GetTransition("coin_anim_2");
             coin_anim = GetTransition("coin_anim");
         }
