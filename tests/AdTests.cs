@@ -211,26 +211,26 @@ public class AdTests
     {
         Start();
         Assert.True(Mintegral.initialized);
-        Assert.Equal("100000", MintergalAdParam.inst.appId);
-        Assert.Equal("mtgapikey0000", MintergalAdParam.inst.apiKey);
+        Assert.Equal("100000", MintegralAdParam.inst.appId);
+        Assert.Equal("mtgapikey0000", MintegralAdParam.inst.apiKey);
         AdCfg cfg = new AdCfg() { units = new List<AdUnitRawData>(Units("scn_insert_quest").Select(u => u.info)) };
         foreach (string app in new[] { null, "0", "a-b-c", "nodash" })
         {
             cfg.mintegralApp = app;
             MintegralAdBroker.InitMob(cfg);
-            Assert.Equal("100000", MintergalAdParam.inst.appId);
+            Assert.Equal("100000", MintegralAdParam.inst.appId);
         }
         cfg.mintegralApp = "k-a";
         cfg.units.RemoveAll(u => u.adChannel == AD_CHANNEL.MINTEGRAL);
         MintegralAdBroker.InitMob(cfg);
-        Assert.Equal("100000", MintergalAdParam.inst.appId);
+        Assert.Equal("100000", MintegralAdParam.inst.appId);
 
         // A second interstitial unit takes neither the first one's load nor leaves its own failure
         // to it, and once disposed no longer hears the SDK.
         ADUnitBase other = MintegralAdBroker.GenUnit(new AdUnitRawData() { adType = AD_TYPE.INTERSTITIAL, adChannel = AD_CHANNEL.MINTEGRAL, key = "mtg_insert_other", code = "mtg_other" });
         ADUnitBase mtgInsert = Units("scn_insert_quest")[1];
         mtgInsert.LoadAd();
-        Assert.True(MintergalAdParam.inst.isLoadAd);
+        Assert.True(MintegralAdParam.inst.isLoadAd);
         Units("scn_video_settle")[1].LoadAd();      // the Mintegral video has no such limit
         EngineLoop.Run(0.1f);
         Assert.True(mtgInsert.isAvaiable);
@@ -240,11 +240,11 @@ public class AdTests
         EngineLoop.Run(0.1f);
         Mintegral.loadError = null;
         Assert.True(mtgInsert.isAvaiable);
-        Assert.False(MintergalAdParam.inst.isLoadAd);
+        Assert.False(MintegralAdParam.inst.isLoadAd);
         other.Dispose();
         Assert.False(Hears(typeof(MintegralManager), null, other));
         Assert.True(Units("scn_video_settle")[1].isAvaiable);
-        Assert.False(MintergalAdParam.inst.isLoadAd);
+        Assert.False(MintegralAdParam.inst.isLoadAd);
 
         bool rewarded = false;
         Units("scn_video_settle")[1].ShowUnit((bool rwd) => rewarded = rwd);

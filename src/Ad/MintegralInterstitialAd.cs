@@ -4,7 +4,7 @@ namespace Ad
 {
 	/// <summary>
 	/// Mintegral interstitial video. All instances share one pending-request flag in
-	/// MintergalAdParam.
+	/// MintegralAdParam.
 	/// </summary>
 	internal class MintegralInterstitialAd : ADUnitBase
 	{
@@ -35,7 +35,7 @@ namespace Ad
             // Its answer no longer reaches this unit, so its pending request is let go here.
             if (isLoading)
             {
-                MintergalAdParam.inst.isLoadAd = false;
+                MintegralAdParam.inst.isLoadAd = false;
             }
             base.Dispose();
         }
@@ -44,7 +44,7 @@ namespace Ad
 		{
             // While any request is pending, this load fails at once with an empty message instead
             // of waiting.
-            if(MintergalAdParam.inst.isLoadAd == true)
+            if(MintegralAdParam.inst.isLoadAd == true)
             {
                 OnError(string.Empty);
                 return;
@@ -52,7 +52,7 @@ namespace Ad
 			base.LoadAd();
             Mintegral.requestInterstitialVideoAd(_key);
             // Cleared again only by the loaded or failed events below.
-            MintergalAdParam.inst.isLoadAd = true;
+            MintegralAdParam.inst.isLoadAd = true;
         }
 
         protected override void Show()
@@ -103,7 +103,7 @@ namespace Ad
             if (adUnitId == _key)
             {
                 OnLoaded();
-                MintergalAdParam.inst.isLoadAd = false;
+                MintegralAdParam.inst.isLoadAd = false;
             }
         }
         private void onInterstitialVideoFailedEvent(string errorMsg)
@@ -114,8 +114,8 @@ namespace Ad
             }
             // The error text joins network reachability, the SDK message, API key, app ID and unit
             // key, separated by colons.
-            OnError("netstate:" + Application.internetReachability.ToString() + ":" + errorMsg+ ":"+ MintergalAdParam.inst.apiKey + ":" + MintergalAdParam.inst.appId + ":" + _key);
-            MintergalAdParam.inst.isLoadAd = false;
+            OnError("netstate:" + Application.internetReachability.ToString() + ":" + errorMsg+ ":"+ MintegralAdParam.inst.apiKey + ":" + MintegralAdParam.inst.appId + ":" + _key);
+            MintegralAdParam.inst.isLoadAd = false;
         }
         private void onInterstitialVideoShownEvent(string adUnitId)
         {
@@ -125,7 +125,7 @@ namespace Ad
         /// </summary>
         private void onInterstitialVideoShownFailedEvent(string errorMsg)
         {
-            OnError("netstate:" + Application.internetReachability.ToString() + ":"+ errorMsg+ ":"+ MintergalAdParam.inst.apiKey + ":" + MintergalAdParam.inst.appId + ":" + _key);
+            OnError("netstate:" + Application.internetReachability.ToString() + ":"+ errorMsg+ ":"+ MintegralAdParam.inst.apiKey + ":" + MintegralAdParam.inst.appId + ":" + _key);
         }
         private void onInterstitialVideoClickedEvent(string adUnitId)
         {

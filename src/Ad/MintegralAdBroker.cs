@@ -71,9 +71,9 @@ namespace Ad
                 return;
             }
             // Cleared so the first interstitial request after initialisation is not refused.
-            MintergalAdParam.inst.isLoadAd = false;
-            MintergalAdParam.inst.appId = strIds[1];
-            MintergalAdParam.inst.apiKey = strIds[0];
+            MintegralAdParam.inst.isLoadAd = false;
+            MintegralAdParam.inst.appId = strIds[1];
+            MintegralAdParam.inst.apiKey = strIds[0];
             Mintegral.initMTGSDK( strIds[1], strIds[0]);
         }
 	}
@@ -82,21 +82,21 @@ namespace Ad
 	/// Single shared holder of the SDK credentials and of the flag that allows one interstitial
 	/// request at a time.
 	/// </summary>
-	public class MintergalAdParam
+	public class MintegralAdParam
 	{
-        static readonly MintergalAdParam _inst;
+        static readonly MintegralAdParam _inst;
         public bool isLoadAd;
 		public string appId;
 		public string apiKey;
-        static MintergalAdParam()
+        static MintegralAdParam()
         {
-            _inst = new MintergalAdParam();
+            _inst = new MintegralAdParam();
         }
 
-		public MintergalAdParam()
+		public MintegralAdParam()
 		{
 		}
-        public static MintergalAdParam inst
+        public static MintegralAdParam inst
         {
             get
             {
