@@ -5,7 +5,7 @@ using UnityEngine;
 //通知窗口
 public class ConfirmWindow : WindowExtend
 {
-    private UIConfirmWindow _confirmWidow;
+    private UIConfirmWindow _confirmWindow;
 
     private string _ubbContent; //显示的文本内容
     private System.Action _confirmCallback;
@@ -26,11 +26,11 @@ public class ConfirmWindow : WindowExtend
     protected override void OnInit()
     {
         base.OnInit();
-        _confirmWidow = this.contentPane as UIConfirmWindow;
+        _confirmWindow = this.contentPane as UIConfirmWindow;
                 
         RefreshGameTheme();
 
-        _confirmWidow.txtContent.text = _ubbContent;
+        _confirmWindow.txtContent.text = _ubbContent;
 
         InitControl();
     }
@@ -44,7 +44,7 @@ public class ConfirmWindow : WindowExtend
     private void InitControl()
     {
         // Confirm reuses the close handler, so every close through this button runs the callback.
-        _confirmWidow.btnConfirm.onClick.Add(OnCloseBtnClick);
+        _confirmWindow.btnConfirm.onClick.Add(OnCloseBtnClick);
         CharModel.inst.AddListener(CharEvent.GAME_THEME_CHANGE, OnGameThemeChange);
     }
 
@@ -55,7 +55,7 @@ public class ConfirmWindow : WindowExtend
 
     private void RefreshGameTheme()
     {
-        _confirmWidow.ctrlTheme.SetSelectedPage(CharModel.inst.gameTheme.ToString());
+        _confirmWindow.ctrlTheme.SetSelectedPage(CharModel.inst.gameTheme.ToString());
     }
 
     //关闭按钮按下

@@ -7,7 +7,7 @@ public class InitLobby : MonoBehaviour
     /// <summary>
     /// The guard is per instance; a new InitLobby in a reloaded scene runs this setup again.
     /// </summary>
-    private bool initlized = false;
+    private bool initialized = false;
 
     private UIFakeBannerFrame _frmFakeBanner;
 
@@ -16,9 +16,9 @@ public class InitLobby : MonoBehaviour
     {
 
 
-        if (!initlized)
+        if (!initialized)
         {
-            initlized = true;
+            initialized = true;
 
             //获取数据Model
             LobbyModel lobbyMod = LobbyModel.inst;

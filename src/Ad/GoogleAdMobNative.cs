@@ -154,18 +154,18 @@ namespace Ad
 		{
 			if(isAvaiable)
 			{
-				NativeView td = nativeView;
+				NativeView view = nativeView;
 				// Cleared here so that Dispose and the next load cannot destroy the view now held
 				// by the caller.
 				nativeView = null;
 				// Unhooked so that later events from the handed-out view no longer reach this
 				// unit.
-				RemoveNative(td);
+				RemoveNative(view);
 				Show();
                 OnImpression();
 				// avoid ad instance leaking
 				OnClose();
-				return td;
+				return view;
 			}
 			return null;
 		}

@@ -135,12 +135,12 @@ namespace ThirdInnerSdk
 #region 领域服务器
         private string _dataBaseUrl = string.Empty;
 
-        private string _dateBaseRootName = string.Empty;
+        private string _dataBaseRootName = string.Empty;
 
         public void SetDataBaseUrl(string dataUrl, string rootName)
         {
             _dataBaseUrl = dataUrl;
-            _dateBaseRootName = rootName;
+            _dataBaseRootName = rootName;
         }
 
         private void InitDatabase()
@@ -148,7 +148,7 @@ namespace ThirdInnerSdk
             if(_dataBaseUrl.Length == 0)
                 return;
 
-            Database.inst.Init(_dataBaseUrl, _dateBaseRootName);
+            Database.inst.Init(_dataBaseUrl, _dataBaseRootName);
         }
 #endregion
 
