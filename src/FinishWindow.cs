@@ -161,8 +161,7 @@ public class FinishWindow : WindowExtend
         {
             if (finishVideoType == FinishVideoType.GIVE_COIN)
             {
-                var num = 0;
-                num = 25;
+                var num = 25;
 
                 WindowManager.Open(WindowId.COIN_ACHIEVE, null, num, ObtainType.OT_FINISH_VIDEO);
             }
@@ -231,7 +230,7 @@ public class FinishWindow : WindowExtend
             //需要解锁下一难度
             if (LobbyModel.inst.HasNextMode(GameSltInfo.mode))
             {
-                gameMode = (GameMode)gameMode + 1;
+                gameMode = gameMode + 1;
                 needCntFinish = LobbyModel.inst.GetUnlockCount(_gameName, gameMode);
                 // A positive unlock count means the next mode's unlock prompt is skipped, since
                 // needUnlockMode true goes straight in.
@@ -245,7 +244,7 @@ public class FinishWindow : WindowExtend
             }
         }
         //如果游戏还没解锁，并且为第一难度前5关，游戏需要解锁。
-        else if (LobbyModel.inst.GetUnlockState(_gameName) != UnlockState.UNLOCK && gameMode == 0 && _gameStage >= 5)
+        else if (LobbyModel.inst.GetUnlockState(_gameName) != UnlockState.UNLOCK && gameMode == GameMode.NORMAL && _gameStage >= 5)
         {
             needUnlockGame = false;
         }
@@ -261,13 +260,11 @@ public class FinishWindow : WindowExtend
         {
             // Captured in a local so the callback keeps the game after this window is disposed.
             var game = _gameName;
+            OnGotoLobby();
+            WindowManager.Open(WindowId.GAME_UNLOCK, null, game, new Action(()=>
             {
-                OnGotoLobby();
-                WindowManager.Open(WindowId.GAME_UNLOCK, null, game, new Action(()=>
-                {
-                    LobbyUtils.OpenGameMode(game);
-                }), null);
-            }
+                LobbyUtils.OpenGameMode(game);
+            }), null);
         }
         else if (!needUnlockMode)
         {
@@ -353,8 +350,7 @@ public class FinishWindow : WindowExtend
 
         if (isVideoTraped)
         {
-            var num = 0;
-            num = 25;
+            var num = 25;
 
             _frmFinish.frmContent.frmBottom.btnWatchVideo.title = "+" + num.ToString();
             // Page 1 shows the video button, page 0 hides it.

@@ -39,7 +39,7 @@ public class GameStageWindow : WindowExtend
     {
         return num <= LobbyModel.inst.GetPassStageNum(_gameName, _gameMode) + 1
             && num <= LobbyModel.inst.GetUnlockCount(_gameName, _gameMode)
-            && (num <= 5 || _gameMode != 0 || LobbyModel.inst.GetUnlockState(_gameName) == UnlockState.UNLOCK);
+            && (num <= 5 || _gameMode != GameMode.NORMAL || LobbyModel.inst.GetUnlockState(_gameName) == UnlockState.UNLOCK);
     }
 
     private void RenderStageList(int index, GObject obj)

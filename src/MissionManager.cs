@@ -28,8 +28,7 @@ public sealed class MissionManager {
         // The flag is set before the asset loads, so a second call is ignored even if the load
         // later fails.
         if (!_isInit) {
-            string missionDataPath = "bundle/missionData";
-            AssetManager.LoadTextAsset(missionDataPath, OnMissionDataLoadComplete);
+            AssetManager.LoadTextAsset(MissionDefine.DATA_PATH, OnMissionDataLoadComplete);
             _isInit = true;
         }
     }
