@@ -161,9 +161,9 @@ public class FinishWindow : WindowExtend
         {
             if (finishVideoType == FinishVideoType.GIVE_COIN)
             {
-                var num = 25;
+                var rewardCoin = 25;
 
-                WindowManager.Open(WindowId.COIN_ACHIEVE, null, num, ObtainType.OT_FINISH_VIDEO);
+                WindowManager.Open(WindowId.COIN_ACHIEVE, null, rewardCoin, ObtainType.OT_FINISH_VIDEO);
             }
             else
             {
@@ -350,9 +350,9 @@ public class FinishWindow : WindowExtend
 
         if (isVideoTraped)
         {
-            var num = 25;
+            var rewardCoin = 25;
 
-            _frmFinish.frmContent.frmBottom.btnWatchVideo.title = "+" + num.ToString();
+            _frmFinish.frmContent.frmBottom.btnWatchVideo.title = "+" + rewardCoin.ToString();
             // Page 1 shows the video button, page 0 hides it.
             _frmFinish.frmContent.frmBottom.ctrlState.selectedIndex = 1;
             GameAnalytics.inst.CollectUIEvent("settle_video_button");

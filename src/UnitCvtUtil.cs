@@ -30,11 +30,9 @@ public class UnitCvtUtil
     {
         // Adding 0.5 before the cast rounds to nearest: 100 px at 480 dpi is 33.33 and becomes 33,
         // while 110 px is 36.67 and becomes 37.
-        Vector2Int size = new Vector2Int(
+        return new Vector2Int(
             (int) (sizeInPix.x * STANDARD_DPI / Screen.dpi + 0.5f),
             (int) (sizeInPix.y * STANDARD_DPI / Screen.dpi + 0.5f));
-        
-        return size;
     }
 
     /// <summary>
@@ -46,8 +44,6 @@ public class UnitCvtUtil
     {
         // The content scaler factor maps FairyGUI design units to screen pixels; at a factor of 2,
         // a 100x50 element covers 200x100 pixels.
-        Vector2 sizeActual = sizeFairyGUI * UIContentScaler.scaleFactor;
-
-        return sizeActual;
+        return sizeFairyGUI * UIContentScaler.scaleFactor;
     }
 }
