@@ -78,7 +78,7 @@ public class ADTrader
             case AD_CHANNEL.MINTEGRAL:
                 return MintegralAdBroker.GenUnit(info);
             case AD_CHANNEL.FACEBOOK:
-                return info.adType == AD_TYPE.NATIVE ? FBNativeAdUnit.GenUint(info) : null;
+                return info.adType == AD_TYPE.NATIVE ? FBNativeAdUnit.GenUnit(info) : null;
         }
         return null;
     }

@@ -39,7 +39,7 @@ namespace Ad
 			get { return _rawDisposed; }
 		}
 
-		protected void InitUint(AdUnitRawData info)
+		protected void InitUnit(AdUnitRawData info)
 		{
 			_info = info;
 			_key = info.key;

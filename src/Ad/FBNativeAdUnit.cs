@@ -54,10 +54,10 @@ namespace Ad
 		{
 		}
 
-		public static FBNativeAdUnit GenUint(AdUnitRawData info)
+		public static FBNativeAdUnit GenUnit(AdUnitRawData info)
 		{
 			FBNativeAdUnit unit = new FBNativeAdUnit();
-			unit.InitUint(info);
+			unit.InitUnit(info);
 			return unit;
 		}
 

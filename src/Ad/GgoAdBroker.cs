@@ -16,15 +16,15 @@ namespace Ad
 			switch(info.adType)
 			{
 				case AD_TYPE.BANNER:
-					return GgoBannerView.GenUint(info);
+					return GgoBannerView.GenUnit(info);
 				case AD_TYPE.INTERSTITIAL:
-					return GgoInterstitialAd.GenUint(info);
+					return GgoInterstitialAd.GenUnit(info);
 				case AD_TYPE.NATIVE:
-					return GgoNativeView.GenUint(info);
+					return GgoNativeView.GenUnit(info);
 				case AD_TYPE.VIDEO:
-					return GgoRewardBasedVideoAd.GenUint(info);
+					return GgoRewardBasedVideoAd.GenUnit(info);
 				case AD_TYPE.NATIVE_INTERSTITIAL:
-					return GgoNativeInterstitialAd.GenUint(info);
+					return GgoNativeInterstitialAd.GenUnit(info);
 			}
 			return null;
 		}

@@ -15,7 +15,7 @@ namespace Ad
 		{
 		}
 
-        public static GgoBannerView GenUint(AdUnitRawData info)
+        public static GgoBannerView GenUnit(AdUnitRawData info)
 		{
 			GgoBannerView unit = new GgoBannerView();
 			unit.Init(info); 
@@ -48,7 +48,7 @@ namespace Ad
 
 		private void Init(AdUnitRawData info)
 		{
-			InitUint(info);
+			InitUnit(info);
 			InitBanner();
 		}
 

@@ -14,7 +14,7 @@ namespace Ad
 		{
 		}
 
-		public static GgoInterstitialAd GenUint(AdUnitRawData info)
+		public static GgoInterstitialAd GenUnit(AdUnitRawData info)
 		{
             GgoInterstitialAd unit = new GgoInterstitialAd();
 			unit.Init(info);
@@ -54,7 +54,7 @@ namespace Ad
 
 		private void Init(AdUnitRawData info)
 		{
-			InitUint(info);
+			InitUnit(info);
 			InitInterstitial();
 		}
 

@@ -14,7 +14,7 @@ namespace Ad
 		{
 		}
 
-		public static GgoNativeInterstitialAd GenUint(AdUnitRawData info)
+		public static GgoNativeInterstitialAd GenUnit(AdUnitRawData info)
 		{
 			GgoNativeInterstitialAd unit = new GgoNativeInterstitialAd();
 			unit.Init(info);
@@ -61,7 +61,7 @@ namespace Ad
 
 		private void Init(AdUnitRawData info)
 		{
-			InitUint(info);
+			InitUnit(info);
 			InitInterstitial();
 		}
 

@@ -21,7 +21,7 @@ namespace Ad
 		{
 		}
 
-		public static GgoRewardBasedVideoAd GenUint(AdUnitRawData info)
+		public static GgoRewardBasedVideoAd GenUnit(AdUnitRawData info)
 		{
             GgoRewardBasedVideoAd unit = new GgoRewardBasedVideoAd();
 			unit.Init(info);
@@ -105,7 +105,7 @@ namespace Ad
 
 		private void Init(AdUnitRawData info)
 		{
-			InitUint(info);
+			InitUnit(info);
 			InitVideo();
 		}
 

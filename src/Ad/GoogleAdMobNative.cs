@@ -62,7 +62,7 @@ namespace Ad
 		{
 		}
 
-		public static GgoNativeView GenUint(AdUnitRawData info)
+		public static GgoNativeView GenUnit(AdUnitRawData info)
 		{
             GgoNativeView unit = new GgoNativeView();
 			unit.Init(info);
@@ -91,7 +91,7 @@ namespace Ad
 
 		private void Init(AdUnitRawData info)
 		{
-			InitUint(info);
+			InitUnit(info);
 		}
 
 		/// <summary>

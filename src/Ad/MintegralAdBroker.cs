@@ -20,11 +20,11 @@ namespace Ad
                 case AD_TYPE.BANNER:
                     return null;
                 case AD_TYPE.INTERSTITIAL:
-                    return MintegralInterstitialAd.GenUint(info);
+                    return MintegralInterstitialAd.GenUnit(info);
                 case AD_TYPE.NATIVE:
 					return null;
                 case AD_TYPE.VIDEO:
-					return MintegralRewardVideoAd.GenUint(info);
+					return MintegralRewardVideoAd.GenUnit(info);
                 case AD_TYPE.NATIVE_INTERSTITIAL:
                     return null;
             }

@@ -16,7 +16,7 @@ namespace Ad
 		{
 		}
 
-		public static MintegralInterstitialAd GenUint(AdUnitRawData info)
+		public static MintegralInterstitialAd GenUnit(AdUnitRawData info)
 		{
             MintegralInterstitialAd unit = new MintegralInterstitialAd();
 			unit.Init(info);
@@ -69,7 +69,7 @@ namespace Ad
 
 		private void Init(AdUnitRawData info)
 		{
-			InitUint(info);
+			InitUnit(info);
 			InitInterstitial();
 		}
 

@@ -12,7 +12,7 @@ namespace Ad
 		{
 		}
 
-		public static MintegralRewardVideoAd GenUint(AdUnitRawData info)
+		public static MintegralRewardVideoAd GenUnit(AdUnitRawData info)
 		{
 			MintegralRewardVideoAd unit = new MintegralRewardVideoAd();
 			unit.Init(info);
@@ -43,7 +43,7 @@ namespace Ad
 
 		private void Init(AdUnitRawData info)
 		{
-			InitUint(info);
+			InitUnit(info);
 			MintegralManager.onRewardedVideoLoadedEvent += onRewardedVideoLoadedEvent;
 			MintegralManager.onRewardedVideoFailedEvent += onRewardedVideoFailedEvent;
 			MintegralManager.onRewardedVideoShownFailedEvent += onRewardedVideoShownFailedEvent;
